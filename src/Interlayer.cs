@@ -465,6 +465,16 @@ namespace Interlayer
 				return result;
 			}
 
+			[return: MarshalAs(UnmanagedType.U1)]
+			public unsafe bool Load(CILTreeElement pElement, CFDDatabaseInfo* pStructureSrc, CFDDatabaseInfo* pStructureDest)
+			{
+				// The structures are kept for a later Load without settings.
+				this.m_pElement = pElement;
+				this.m_pStructureSrc = this.m_pStructureSrcPrev = pStructureSrc;
+				this.m_pStructureDest = this.m_pStructureDestPrev = pStructureDest;
+				return pElement != null;
+			}
+
 			public unsafe void LoadCurrentFieldInfo()
 			{
 				// Takes the current element's object as field info without a type check. The
