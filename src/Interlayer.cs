@@ -183,6 +183,14 @@ namespace Interlayer
 
 			public List<string> _stringMapList;
 
+			[return: MarshalAs(UnmanagedType.U1)]
+			public override unsafe bool Load(CILTreeElement pElement, Interlayer.Settings.InterlayerSettings settings)
+			{
+				bool result = base.Load(pElement, settings);
+				this.m_pStructureCurrent = this.m_pStructureDest;
+				return result;
+			}
+
 			/// <summary>
 			/// Every getter below returns true for any nonzero native value. The result is
 			/// marshalled as a one-byte bool, and m_pStructureCurrent must be set before any getter
@@ -711,6 +719,7 @@ namespace Interlayer
 				this.m_settings = settings;
 				this.m_pStructureSrc = settings.m_pStructureSrc;
 				this.m_pStructureDest = settings.m_pStructureDest;
+				this._indexesEnumerator = pElement != null ? ((IEnumerable)pElement.m_Children).GetEnumerator() : null;
 				return pElement != null;
 			}
 
@@ -869,6 +878,15 @@ namespace Interlayer
 			protected unsafe CFDDatabaseInfo* m_pDatabaseInfo;
 
 			protected IEnumerator _tablesEnumerator;
+
+			[return: MarshalAs(UnmanagedType.U1)]
+			public override unsafe bool Load(CILTreeElement pElement, Interlayer.Settings.InterlayerSettings settings)
+			{
+				bool result = base.Load(pElement, settings);
+				this.m_pDatabaseInfo = this.m_pStructureDest;
+				this.m_pCurrentTableInfo = pElement != null ? (CFDTableInfo*)((void*)pElement.m_pObject) : null;
+				return result;
+			}
 
 			/// <summary>
 			/// Reads and writes the flag on m_pDatabaseInfo, which must be non-null. Check
