@@ -2,6 +2,10 @@ using System;
 using System.Runtime.InteropServices;
 using Interlayer;
 
+// Mono's Windows Forms measures fonts through libgdiplus, which crashes when two test classes
+// create combo boxes at the same time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Interlayer.Tests
 {
 	/// <summary>
