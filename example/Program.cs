@@ -56,8 +56,9 @@ internal static class Program
 				insert.ExecuteNonQuery();
 			}
 			long rows = (long)new SqliteCommand(filter.Preview_BuildQuery(true), connection).ExecuteScalar();
-			Console.WriteLine("{0}: {1} rows", filter.Preview_BuildQuery(), rows);
-			using (SqliteDataReader reader = new SqliteCommand(filter.Preview_BuildQuery(), connection).ExecuteReader())
+			string query = filter.Preview_BuildQuery();
+			Console.WriteLine("{0}: {1} rows", query, rows);
+			using (SqliteDataReader reader = new SqliteCommand(query, connection).ExecuteReader())
 			{
 				filter.m_Preview.Load(reader);
 			}
