@@ -144,8 +144,7 @@ namespace Interlayer
 
 			/// <summary>
 			/// Only the disposing path disposes m_Preview, and the finally block runs it even if
-			/// base.Dispose(true) throws. The native filter info is released only when disposing is
-			/// false, before base.Dispose(false).
+			/// base.Dispose(true) throws. The native filter info is released on both paths.
 			/// </summary>
 			[HandleProcessCorruptedStateExceptions]
 			protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -158,6 +157,7 @@ namespace Interlayer
 					}
 					finally
 					{
+						this.ReleaseFilterInfo();
 						this.m_Preview.Dispose();
 					}
 					return;

@@ -93,12 +93,15 @@ namespace Interlayer.Tests
 		}
 
 		[Fact]
-		public void FinalizationFreesTheNativeFilterInfo()
+		public void DisposeAndFinalizationFreeTheNativeFilterInfo()
 		{
 			InterlayerFilter filter = Filter("ORDERS", "ID > 1");
 			typeof(InterlayerConfigOptions).GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(filter, null);
 			Assert.True(filter.m_pFilterInfo == null);
 			GC.SuppressFinalize(filter);
+			InterlayerFilter disposed = Filter("ORDERS", "ID > 1");
+			disposed.Dispose();
+			Assert.True(disposed.m_pFilterInfo == null);
 		}
 	}
 }
