@@ -31,12 +31,12 @@ internal struct CSchedulerAccountInfo
 	/// </summary>
 	public static unsafe void CopyFrom(CSchedulerAccountInfo* target, CSchedulerAccountInfo* source)
 	{
-		Module1.afc(target, source);
+		NativeMethods.CopyAccountInfo(target, source);
 	}
 
 	public static unsafe void Destroy(CSchedulerAccountInfo* info)
 	{
-		Module1.afd(info);
+		NativeMethods.DestroyAccountInfo(info);
 	}
 }
 /// <summary>
@@ -50,12 +50,12 @@ internal struct CSchedulerApplicationInfo
 
 	public static unsafe void CopyFrom(CSchedulerApplicationInfo* target, CSchedulerApplicationInfo* source)
 	{
-		Module1.afi(target, source);
+		NativeMethods.CopyApplicationInfo(target, source);
 	}
 
 	public static unsafe void Destroy(CSchedulerApplicationInfo* info)
 	{
-		Module1.afj(info);
+		NativeMethods.DestroyApplicationInfo(info);
 	}
 }
 namespace Interlayer
@@ -85,8 +85,8 @@ namespace Interlayer
 				CFDFilterInfo* filterInfo = this.m_pFilterInfo;
 				if (filterInfo != null)
 				{
-					Module1.avf(filterInfo);
-					Module1.delete((void*)filterInfo);
+					NativeMethods.DestroyFilterInfo(filterInfo);
+					NativeMethods.delete((void*)filterInfo);
 					this.m_pFilterInfo = null;
 				}
 			}
@@ -199,48 +199,48 @@ namespace Interlayer
 			[return: MarshalAs(UnmanagedType.U1)]
 			public unsafe bool GetUseHistoryTableForSync()
 			{
-				return Module1.ayj(this.m_pStructureCurrent) != 0;
+				return NativeMethods.GetUseHistoryTableForSync(this.m_pStructureCurrent) != 0;
 			}
 
 			[return: MarshalAs(UnmanagedType.U1)]
 			public unsafe bool GetBidirectionalSync()
 			{
-				return Module1.ayi(this.m_pStructureCurrent) != 0;
+				return NativeMethods.GetBidirectionalSync(this.m_pStructureCurrent) != 0;
 			}
 
 			[return: MarshalAs(UnmanagedType.U1)]
 			public unsafe bool GetUseTriggersOnlyMaster()
 			{
-				return Module1.ayh(this.m_pStructureCurrent) != 0;
+				return NativeMethods.GetUseTriggersOnlyMaster(this.m_pStructureCurrent) != 0;
 			}
 
 			[return: MarshalAs(UnmanagedType.U1)]
 			public unsafe bool GetModifiedTriggers()
 			{
-				return Module1.ayg(this.m_pStructureCurrent) != 0;
+				return NativeMethods.GetModifiedTriggers(this.m_pStructureCurrent) != 0;
 			}
 
 			[return: MarshalAs(UnmanagedType.U1)]
 			public unsafe bool GetLogSavedEachCommit()
 			{
-				return Module1.awl(this.m_pStructureCurrent) != 0;
+				return NativeMethods.GetLogSavedEachCommit(this.m_pStructureCurrent) != 0;
 			}
 
 			[return: MarshalAs(UnmanagedType.U1)]
 			public unsafe bool GetCreateDiffFile()
 			{
-				return Module1.ayd(this.m_pStructureCurrent) != 0;
+				return NativeMethods.GetCreateDiffFile(this.m_pStructureCurrent) != 0;
 			}
 
 			[return: MarshalAs(UnmanagedType.U1)]
 			public unsafe bool GetCreateUnDiffFile()
 			{
-				return Module1.ayb(this.m_pStructureCurrent) != 0;
+				return NativeMethods.GetCreateUnDiffFile(this.m_pStructureCurrent) != 0;
 			}
 
 			public unsafe void CutNames(CFDObjectInfo* pObjectInfo)
 			{
-				Module1.axw(pObjectInfo);
+				NativeMethods.CutName(pObjectInfo);
 			}
 
 			[return: MarshalAs(UnmanagedType.U1)]
@@ -263,31 +263,31 @@ namespace Interlayer
 			[return: MarshalAs(UnmanagedType.U1)]
 			public unsafe bool GetOverwriteDatabase()
 			{
-				return Module1.awc(this.m_pStructureCurrent) != 0;
+				return NativeMethods.GetOverwriteDatabase(this.m_pStructureCurrent) != 0;
 			}
 
 			[return: MarshalAs(UnmanagedType.U1)]
 			public unsafe bool GetOverwriteTables()
 			{
-				return Module1.axt(this.m_pStructureCurrent) != 0;
+				return NativeMethods.GetOverwriteTables(this.m_pStructureCurrent) != 0;
 			}
 
 			[return: MarshalAs(UnmanagedType.U1)]
 			public unsafe bool GetCloseAllConnections()
 			{
-				return Module1.axs(this.m_pStructureCurrent) != 0;
+				return NativeMethods.GetCloseAllConnections(this.m_pStructureCurrent) != 0;
 			}
 
 			[return: MarshalAs(UnmanagedType.U1)]
 			public unsafe bool GetBulk()
 			{
-				return Module1.axr(this.m_pStructureCurrent) != 0;
+				return NativeMethods.GetBulk(this.m_pStructureCurrent) != 0;
 			}
 
 			[return: MarshalAs(UnmanagedType.U1)]
 			public unsafe bool GetQuant()
 			{
-				return Module1.axq(this.m_pStructureCurrent) != 0;
+				return NativeMethods.GetQuant(this.m_pStructureCurrent) != 0;
 			}
 
 			/// <summary>
@@ -295,34 +295,34 @@ namespace Interlayer
 			/// </summary>
 			public unsafe int GetMaxQuant()
 			{
-				return (int)Module1.axn(this.m_pStructureCurrent);
+				return (int)NativeMethods.GetMaxQuant(this.m_pStructureCurrent);
 			}
 
 			public unsafe short GetCaseState()
 			{
-				return Module1.axm(this.m_pStructureCurrent);
+				return NativeMethods.GetCaseState(this.m_pStructureCurrent);
 			}
 
 			[return: MarshalAs(UnmanagedType.U1)]
 			public unsafe bool GetUseThreads()
 			{
-				return Module1.axk(this.m_pStructureCurrent) != 0;
+				return NativeMethods.GetUseThreads(this.m_pStructureCurrent) != 0;
 			}
 
 			public unsafe int GetThreadsCount()
 			{
-				return Module1.awu(this.m_pStructureCurrent);
+				return NativeMethods.GetThreadsCount(this.m_pStructureCurrent);
 			}
 
 			[return: MarshalAs(UnmanagedType.U1)]
 			public unsafe bool GetChunkTable()
 			{
-				return Module1.axi(this.m_pStructureCurrent) != 0;
+				return NativeMethods.GetChunkTable(this.m_pStructureCurrent) != 0;
 			}
 
 			public unsafe int GetChunkSize()
 			{
-				return Module1.awt(this.m_pStructureCurrent);
+				return NativeMethods.GetChunkSize(this.m_pStructureCurrent);
 			}
 
 			[HandleProcessCorruptedStateExceptions]
@@ -556,7 +556,7 @@ namespace Interlayer
 					// native call.
 					if (fieldInfo != null)
 					{
-						Module1.axw((CFDObjectInfo*)fieldInfo);
+						NativeMethods.CutName((CFDObjectInfo*)fieldInfo);
 					}
 				}
 			}
@@ -647,7 +647,7 @@ namespace Interlayer
 					CFDForeignKeyInfo* foreignKeyInfo = (CFDForeignKeyInfo*)((void*)element.m_pObject);
 					if (foreignKeyInfo != null)
 					{
-						Module1.axw((CFDObjectInfo*)foreignKeyInfo);
+						NativeMethods.CutName((CFDObjectInfo*)foreignKeyInfo);
 					}
 				}
 			}
@@ -743,7 +743,7 @@ namespace Interlayer
 					CFDIndexInfo* indexInfo = (CFDIndexInfo*)((void*)element.m_pObject);
 					if (indexInfo != null)
 					{
-						Module1.axw((CFDObjectInfo*)indexInfo);
+						NativeMethods.CutName((CFDObjectInfo*)indexInfo);
 					}
 				}
 			}
@@ -830,7 +830,7 @@ namespace Interlayer
 					CFDQueryInfo* queryInfo = (CFDQueryInfo*)((void*)element.m_pObject);
 					if (queryInfo != null)
 					{
-						Module1.axw((CFDObjectInfo*)queryInfo);
+						NativeMethods.CutName((CFDObjectInfo*)queryInfo);
 					}
 				}
 			}
@@ -897,13 +897,13 @@ namespace Interlayer
 				[return: MarshalAs(UnmanagedType.U1)]
 				get
 				{
-					return Module1.axt(this.m_pDatabaseInfo) != 0;
+					return NativeMethods.GetOverwriteTables(this.m_pDatabaseInfo) != 0;
 				}
 				[param: MarshalAs(UnmanagedType.U1)]
 				set
 				{
 					// The native side takes an int, so true is stored as 1 and false as 0.
-					Module1.awb(this.m_pDatabaseInfo, value ? 1 : 0);
+					NativeMethods.SetOverwriteTables(this.m_pDatabaseInfo, value ? 1 : 0);
 				}
 			}
 
@@ -927,11 +927,11 @@ namespace Interlayer
 			{
 				get
 				{
-					return Module1.awa(this.m_pCurrentTableInfo);
+					return NativeMethods.GetTableChunkSize(this.m_pCurrentTableInfo);
 				}
 				set
 				{
-					Module1.avz(this.m_pCurrentTableInfo, value);
+					NativeMethods.SetTableChunkSize(this.m_pCurrentTableInfo, value);
 				}
 			}
 

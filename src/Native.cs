@@ -103,7 +103,7 @@ public struct _FIELDTYPESMAP
 /// <summary>
 /// The native functions behind the pages. Native memory is allocated with Marshal.AllocHGlobal.
 /// </summary>
-internal static class Module1
+internal static class NativeMethods
 {
 	private static unsafe void Clear(void* block, int size)
 	{
@@ -113,27 +113,27 @@ internal static class Module1
 		}
 	}
 
-	public static unsafe void afc(CSchedulerAccountInfo* target, CSchedulerAccountInfo* source)
+	public static unsafe void CopyAccountInfo(CSchedulerAccountInfo* target, CSchedulerAccountInfo* source)
 	{
 		Buffer.MemoryCopy(source, target, sizeof(CSchedulerAccountInfo), sizeof(CSchedulerAccountInfo));
 	}
 
-	public static unsafe void afd(CSchedulerAccountInfo* info)
+	public static unsafe void DestroyAccountInfo(CSchedulerAccountInfo* info)
 	{
 		Clear(info, sizeof(CSchedulerAccountInfo));
 	}
 
-	public static unsafe void afi(CSchedulerApplicationInfo* target, CSchedulerApplicationInfo* source)
+	public static unsafe void CopyApplicationInfo(CSchedulerApplicationInfo* target, CSchedulerApplicationInfo* source)
 	{
 		Buffer.MemoryCopy(source, target, sizeof(CSchedulerApplicationInfo), sizeof(CSchedulerApplicationInfo));
 	}
 
-	public static unsafe void afj(CSchedulerApplicationInfo* info)
+	public static unsafe void DestroyApplicationInfo(CSchedulerApplicationInfo* info)
 	{
 		Clear(info, sizeof(CSchedulerApplicationInfo));
 	}
 
-	public static unsafe void avf(CFDFilterInfo* filterInfo)
+	public static unsafe void DestroyFilterInfo(CFDFilterInfo* filterInfo)
 	{
 		if (filterInfo->m_szFilter != null)
 		{
@@ -147,107 +147,107 @@ internal static class Module1
 		Marshal.FreeHGlobal((IntPtr)block);
 	}
 
-	public static unsafe int ayj(CFDDatabaseInfo* info)
+	public static unsafe int GetUseHistoryTableForSync(CFDDatabaseInfo* info)
 	{
 		return info->m_bUseHistoryTableForSync;
 	}
 
-	public static unsafe int ayi(CFDDatabaseInfo* info)
+	public static unsafe int GetBidirectionalSync(CFDDatabaseInfo* info)
 	{
 		return info->m_bBidirectionalSync;
 	}
 
-	public static unsafe int ayh(CFDDatabaseInfo* info)
+	public static unsafe int GetUseTriggersOnlyMaster(CFDDatabaseInfo* info)
 	{
 		return info->m_bUseTriggersOnlyMaster;
 	}
 
-	public static unsafe int ayg(CFDDatabaseInfo* info)
+	public static unsafe int GetModifiedTriggers(CFDDatabaseInfo* info)
 	{
 		return info->m_bModifiedTriggers;
 	}
 
-	public static unsafe int awl(CFDDatabaseInfo* info)
+	public static unsafe int GetLogSavedEachCommit(CFDDatabaseInfo* info)
 	{
 		return info->m_bLogSavedEachCommit;
 	}
 
-	public static unsafe int ayd(CFDDatabaseInfo* info)
+	public static unsafe int GetCreateDiffFile(CFDDatabaseInfo* info)
 	{
 		return info->m_bCreateDiffFile;
 	}
 
-	public static unsafe int ayb(CFDDatabaseInfo* info)
+	public static unsafe int GetCreateUnDiffFile(CFDDatabaseInfo* info)
 	{
 		return info->m_bCreateUnDiffFile;
 	}
 
-	public static unsafe int awc(CFDDatabaseInfo* info)
+	public static unsafe int GetOverwriteDatabase(CFDDatabaseInfo* info)
 	{
 		return info->m_bOverwriteDatabase;
 	}
 
-	public static unsafe int axt(CFDDatabaseInfo* info)
+	public static unsafe int GetOverwriteTables(CFDDatabaseInfo* info)
 	{
 		return info->m_bOverwriteTables;
 	}
 
-	public static unsafe void awb(CFDDatabaseInfo* info, int value)
+	public static unsafe void SetOverwriteTables(CFDDatabaseInfo* info, int value)
 	{
 		info->m_bOverwriteTables = value;
 	}
 
-	public static unsafe int axs(CFDDatabaseInfo* info)
+	public static unsafe int GetCloseAllConnections(CFDDatabaseInfo* info)
 	{
 		return info->m_bCloseAllConnections;
 	}
 
-	public static unsafe int axr(CFDDatabaseInfo* info)
+	public static unsafe int GetBulk(CFDDatabaseInfo* info)
 	{
 		return info->m_bBulk;
 	}
 
-	public static unsafe int axq(CFDDatabaseInfo* info)
+	public static unsafe int GetQuant(CFDDatabaseInfo* info)
 	{
 		return info->m_bQuant;
 	}
 
-	public static unsafe long axn(CFDDatabaseInfo* info)
+	public static unsafe long GetMaxQuant(CFDDatabaseInfo* info)
 	{
 		return info->m_nMaxQuant;
 	}
 
-	public static unsafe short axm(CFDDatabaseInfo* info)
+	public static unsafe short GetCaseState(CFDDatabaseInfo* info)
 	{
 		return info->m_nCaseState;
 	}
 
-	public static unsafe int axk(CFDDatabaseInfo* info)
+	public static unsafe int GetUseThreads(CFDDatabaseInfo* info)
 	{
 		return info->m_bUseThreads;
 	}
 
-	public static unsafe int awu(CFDDatabaseInfo* info)
+	public static unsafe int GetThreadsCount(CFDDatabaseInfo* info)
 	{
 		return info->m_nThreadsCount;
 	}
 
-	public static unsafe int axi(CFDDatabaseInfo* info)
+	public static unsafe int GetChunkTable(CFDDatabaseInfo* info)
 	{
 		return info->m_bChunkTable;
 	}
 
-	public static unsafe int awt(CFDDatabaseInfo* info)
+	public static unsafe int GetChunkSize(CFDDatabaseInfo* info)
 	{
 		return info->m_nChunkSize;
 	}
 
-	public static unsafe int awa(CFDTableInfo* tableInfo)
+	public static unsafe int GetTableChunkSize(CFDTableInfo* tableInfo)
 	{
 		return tableInfo->m_nChunkSize;
 	}
 
-	public static unsafe void avz(CFDTableInfo* tableInfo, int value)
+	public static unsafe void SetTableChunkSize(CFDTableInfo* tableInfo, int value)
 	{
 		tableInfo->m_nChunkSize = value;
 	}
@@ -255,7 +255,7 @@ internal static class Module1
 	/// <summary>
 	/// Cuts the object's name, in place, to the longest name that its destination takes.
 	/// </summary>
-	public static unsafe void axw(CFDObjectInfo* objectInfo)
+	public static unsafe void CutName(CFDObjectInfo* objectInfo)
 	{
 		char* name = objectInfo->m_szName;
 		int maxLength = objectInfo->m_nMaxNameLength;
