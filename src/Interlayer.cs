@@ -86,7 +86,7 @@ namespace Interlayer
 				if (filterInfo != null)
 				{
 					NativeMethods.DestroyFilterInfo(filterInfo);
-					NativeMethods.delete((void*)filterInfo);
+					NativeMethods.delete(filterInfo);
 					this.m_pFilterInfo = null;
 				}
 			}
@@ -487,7 +487,7 @@ namespace Interlayer
 			{
 				// Takes the current element's object as field info without a type check. The
 				// element must wrap a CFDFieldInfo.
-				this.m_pCurrentFieldInfo = (CFDFieldInfo*)((void*)this.m_pElement.m_pObject);
+				this.m_pCurrentFieldInfo = (CFDFieldInfo*)this.m_pElement.m_pObject;
 			}
 
 			public void Store(string sName, string sTableType, string sCharset)
@@ -551,7 +551,7 @@ namespace Interlayer
 					{
 						break;
 					}
-					CFDFieldInfo* fieldInfo = (CFDFieldInfo*)((void*)element.m_pObject);
+					CFDFieldInfo* fieldInfo = (CFDFieldInfo*)element.m_pObject;
 					// Elements with no attached object are skipped rather than passed to the
 					// native call.
 					if (fieldInfo != null)
@@ -644,7 +644,7 @@ namespace Interlayer
 					{
 						break;
 					}
-					CFDForeignKeyInfo* foreignKeyInfo = (CFDForeignKeyInfo*)((void*)element.m_pObject);
+					CFDForeignKeyInfo* foreignKeyInfo = (CFDForeignKeyInfo*)element.m_pObject;
 					if (foreignKeyInfo != null)
 					{
 						NativeMethods.CutName((CFDObjectInfo*)foreignKeyInfo);
@@ -740,7 +740,7 @@ namespace Interlayer
 					{
 						break;
 					}
-					CFDIndexInfo* indexInfo = (CFDIndexInfo*)((void*)element.m_pObject);
+					CFDIndexInfo* indexInfo = (CFDIndexInfo*)element.m_pObject;
 					if (indexInfo != null)
 					{
 						NativeMethods.CutName((CFDObjectInfo*)indexInfo);
@@ -827,7 +827,7 @@ namespace Interlayer
 					{
 						break;
 					}
-					CFDQueryInfo* queryInfo = (CFDQueryInfo*)((void*)element.m_pObject);
+					CFDQueryInfo* queryInfo = (CFDQueryInfo*)element.m_pObject;
 					if (queryInfo != null)
 					{
 						NativeMethods.CutName((CFDObjectInfo*)queryInfo);
@@ -884,7 +884,7 @@ namespace Interlayer
 			{
 				bool result = base.Load(pElement, settings);
 				this.m_pDatabaseInfo = this.m_pStructureDest;
-				this.m_pCurrentTableInfo = pElement != null ? (CFDTableInfo*)((void*)pElement.m_pObject) : null;
+				this.m_pCurrentTableInfo = pElement != null ? (CFDTableInfo*)pElement.m_pObject : null;
 				return result;
 			}
 
