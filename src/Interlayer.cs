@@ -248,16 +248,14 @@ namespace Interlayer
 			{
 				// Reports true only when both the source and the destination connections support
 				// triggers.
-				Interlayer.Settings.InterlayerSettings settings = this.m_settings;
-				return settings.m_InterLayerSourceConnectInfo.GetHaveTriggers() && settings.m_InterLayerDestConnectInfo.GetHaveTriggers();
+				return this.m_settings.m_InterLayerSourceConnectInfo.GetHaveTriggers() && this.m_settings.m_InterLayerDestConnectInfo.GetHaveTriggers();
 			}
 
 			[return: MarshalAs(UnmanagedType.U1)]
 			public bool IsSchemaHaveDualSync()
 			{
 				// Two-way sync is offered only when both connections report bidirectional support.
-				Interlayer.Settings.InterlayerSettings settings = this.m_settings;
-				return settings.m_InterLayerSourceConnectInfo.GetHaveBidirectional() && settings.m_InterLayerDestConnectInfo.GetHaveBidirectional();
+				return this.m_settings.m_InterLayerSourceConnectInfo.GetHaveBidirectional() && this.m_settings.m_InterLayerDestConnectInfo.GetHaveBidirectional();
 			}
 
 			[return: MarshalAs(UnmanagedType.U1)]
@@ -510,7 +508,7 @@ namespace Interlayer
 			[return: MarshalAs(UnmanagedType.U1)]
 			public delegate bool MessageEventHandler();
 
-			public delegate void RestoreOldTypeEventHandler(string p0);
+			public delegate void RestoreOldTypeEventHandler(string value);
 		}
 
 		public class InterlayerFieldsOptions : InterlayerConfigOptions
