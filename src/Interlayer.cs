@@ -457,18 +457,16 @@ namespace Interlayer
 			[return: MarshalAs(UnmanagedType.U1)]
 			public override unsafe bool Load(CILTreeElement pElement, Interlayer.Settings.InterlayerSettings settings)
 			{
-				bool result;
 				// A null settings object falls back to the structures kept from the previous load,
 				// so reloading without settings reuses the earlier source and destination.
 				if (settings == null)
 				{
-					result = this.Load(pElement, this.m_pStructureSrcPrev, this.m_pStructureDestPrev);
+					return this.Load(pElement, this.m_pStructureSrcPrev, this.m_pStructureDestPrev);
 				}
 				else
 				{
-					result = this.Load(pElement, settings.m_pStructureSrc, settings.m_pStructureDest);
+					return this.Load(pElement, settings.m_pStructureSrc, settings.m_pStructureDest);
 				}
-				return result;
 			}
 
 			[return: MarshalAs(UnmanagedType.U1)]
@@ -534,12 +532,11 @@ namespace Interlayer
 			{
 				// A null enumerator means there is nothing to process. Reset is called so that
 				// repeated calls always start from the first field.
-				IEnumerator enumerator = this._fieldsiEnumerator;
-				if (enumerator == null)
+				if (this._fieldsiEnumerator == null)
 				{
 					return;
 				}
-				enumerator.Reset();
+				this._fieldsiEnumerator.Reset();
 				while (this._fieldsiEnumerator.MoveNext())
 				{
 					CILTreeElement element = (CILTreeElement)this._fieldsiEnumerator.Current;
@@ -629,12 +626,11 @@ namespace Interlayer
 			{
 				// The shared enumerator is reset on each call. The walk stops at the first null
 				// element and skips elements without an object.
-				IEnumerator enumerator = this._foreignKeysiEnumerator;
-				if (enumerator == null)
+				if (this._foreignKeysiEnumerator == null)
 				{
 					return;
 				}
-				enumerator.Reset();
+				this._foreignKeysiEnumerator.Reset();
 				while (this._foreignKeysiEnumerator.MoveNext())
 				{
 					CILTreeElement element = (CILTreeElement)this._foreignKeysiEnumerator.Current;
@@ -725,12 +721,11 @@ namespace Interlayer
 			{
 				// Reset makes each call walk the indexes from the start. A null element ends the
 				// loop, and a null object pointer is skipped.
-				IEnumerator enumerator = this._indexesEnumerator;
-				if (enumerator == null)
+				if (this._indexesEnumerator == null)
 				{
 					return;
 				}
-				enumerator.Reset();
+				this._indexesEnumerator.Reset();
 				while (this._indexesEnumerator.MoveNext())
 				{
 					CILTreeElement element = (CILTreeElement)this._indexesEnumerator.Current;
@@ -812,12 +807,11 @@ namespace Interlayer
 			{
 				// The walk restarts on each call, stops at the first null element and skips
 				// elements with no query info.
-				IEnumerator enumerator = this._queryiEnumerator;
-				if (enumerator == null)
+				if (this._queryiEnumerator == null)
 				{
 					return;
 				}
-				enumerator.Reset();
+				this._queryiEnumerator.Reset();
 				while (this._queryiEnumerator.MoveNext())
 				{
 					CILTreeElement element = (CILTreeElement)this._queryiEnumerator.Current;
